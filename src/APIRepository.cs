@@ -258,6 +258,22 @@ namespace PrilaTra
             }
         }
 
+        public async Task getADFromAPI()
+        {
+            // The ad is the promo post.
+            await GetPromo();
+        }
+
+        public async Task SearchMembers()
+        {
+            await GetMembersByGroupId(0);
+        }
+
+        public async Task GetSelectedEvent(int eventId)
+        {
+            (await GetAllEvents()).Find(e => e.ID == eventId);
+        }
+
         public async Task<JObject> GetUser(int id)
         {
             var destination = "wp/v2/group/members/" + id;

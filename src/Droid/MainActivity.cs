@@ -24,7 +24,6 @@ using PrilaTra.Repositories;
 using PrilaTra.Store.Models;
 using System;
 using System.Collections.Generic;
-using PrilaTra.Utillities;
 using FFImageLoading;
 using FFImageLoading.Transformations;
 using Newtonsoft.Json.Linq;
@@ -87,15 +86,6 @@ namespace PrilaTra.Droid
             PageTitle = FindViewById<TextView>(Resource.Id.PageTitle);
             ll_drawer = FindViewById<LinearLayout>(Resource.Id.ll_drawer);
             inc_toolbar.FindViewById<RelativeLayout>(Resource.Id.playingMusicCont).Click += (sender, e) => ToggleAudioPlayback();
-
-            if (Intent.HasExtra(NotificationService.INTENT_BEACON_ID))
-            {
-                // HasExtra was checked above, so the default of 0 is not used here.
-                int beaconId = Intent.GetIntExtra(NotificationService.INTENT_BEACON_ID, 0);
-                var beacon = GenericConstants.Beacons.Find(b => b.ID == beaconId);
-                if (beacon == null) return;
-                LoadFragment(new BeaconFragment(beacon));
-            }
 
             //Setup adapter for list view
             menuAdapter = new MenuAdapter(this, new List<string>
@@ -172,6 +162,16 @@ namespace PrilaTra.Droid
                 APIRepository.Instance.Token = UserRepository.Instance.getUser().token;
                 SetupMenuUi();
                 LoadFragment(new RadioFragment());
+                DoBeaconsBeacon();
+            }
+
+            if (Intent.HasExtra(Services.NotificationService.INTENT_BEACON_ID))
+            {
+                // HasExtra was checked above, so the default of 0 is not used here.
+                int beaconId = Intent.GetIntExtra(Services.NotificationService.INTENT_BEACON_ID, 0);
+                var beacon = GenericConstants.Beacons.Find(b => b.ID == beaconId);
+                if (beacon == null) return;
+                LoadFragment(new BeaconFragment(beacon));
             }
         }
         public void ToggleAudioPlayback()

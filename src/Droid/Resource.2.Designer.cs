@@ -281,6 +281,30 @@ namespace PrilaTra.Droid
 			// aapt resource value: 0x7f0b005a
 			public const int support_simple_spinner_dropdown_item = 2131558490;
 			
+			// aapt resource value: 0x7f0b005b
+			public const int drawer_layout = 2131558491;
+			
+			// aapt resource value: 0x7f0b005c
+			public const int fragment_beacon = 2131558492;
+			
+			// aapt resource value: 0x7f0b005d
+			public const int fragment_nieuws_details = 2131558493;
+			
+			// aapt resource value: 0x7f0b005e
+			public const int fragment_radio = 2131558494;
+			
+			// aapt resource value: 0x7f0b005f
+			public const int messages_list_item = 2131558495;
+			
+			// aapt resource value: 0x7f0b0060
+			public const int news_list_item = 2131558496;
+			
+			// aapt resource value: 0x7f0b0061
+			public const int playlist_header_item = 2131558497;
+			
+			// aapt resource value: 0x7f0b0062
+			public const int playlist_row_item = 2131558498;
+			
 			static Layout()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -906,6 +930,54 @@ namespace PrilaTra.Droid
 			
 			// aapt resource value: 0x7f0f00c4
 			public const int yes = 2131689668;
+			
+			// aapt resource value: 0x7f0f00c5
+			public const int alert_error_email_already_used = 2131689669;
+			
+			// aapt resource value: 0x7f0f00c6
+			public const int alert_error_email_not_set_message = 2131689670;
+			
+			// aapt resource value: 0x7f0f00c7
+			public const int alert_error_generic_message = 2131689671;
+			
+			// aapt resource value: 0x7f0f00c8
+			public const int alert_error_password_not_same_message = 2131689672;
+			
+			// aapt resource value: 0x7f0f00c9
+			public const int alert_error_password_not_set_message = 2131689673;
+			
+			// aapt resource value: 0x7f0f00ca
+			public const int alert_error_title = 2131689674;
+			
+			// aapt resource value: 0x7f0f00cb
+			public const int msg_alert_error_default = 2131689675;
+			
+			// aapt resource value: 0x7f0f00cc
+			public const int msg_alert_wrong_email = 2131689676;
+			
+			// aapt resource value: 0x7f0f00cd
+			public const int str_alert_title_general = 2131689677;
+			
+			// aapt resource value: 0x7f0f00ce
+			public const int str_alert_unknown = 2131689678;
+			
+			// aapt resource value: 0x7f0f00cf
+			public const int str_passwordreset_sent = 2131689679;
+			
+			// aapt resource value: 0x7f0f00d0
+			public const int str_register_empty_email = 2131689680;
+			
+			// aapt resource value: 0x7f0f00d1
+			public const int str_register_empty_password = 2131689681;
+			
+			// aapt resource value: 0x7f0f00d2
+			public const int str_register_error = 2131689682;
+			
+			// aapt resource value: 0x7f0f00d3
+			public const int str_register_no_user = 2131689683;
+			
+			// aapt resource value: 0x7f0f00d4
+			public const int title_alert_error = 2131689684;
 			
 			static String()
 			{

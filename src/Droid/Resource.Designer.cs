@@ -2,6 +2,20 @@
 
 namespace PrilaTra.Droid {
     public partial class Resource {
+        public partial class Color {
+            public const int colorPrimary = 2131034112;
+            public const int dark_gray = 2131034113;
+            public const int radio_purple = 2131034114;
+            public const int white = 2131034115;
+            
+            static Color() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Color() {
+            }
+        }
+
         public partial class Drawable {
             public const int abc_ab_share_pack_mtrl_alpha = 2131230726;
             public const int abc_action_bar_item_background_material = 2131230727;
@@ -219,6 +233,27 @@ namespace PrilaTra.Droid {
             public const int vraag5 = 2131230939;
             public const int vraag6 = 2131230940;
             public const int vraag7 = 2131230941;
+            public const int _7_1 = 2131230942;
+            public const int _7_2 = 2131230943;
+            public const int _7_3 = 2131230944;
+            public const int _7_4 = 2131230945;
+            public const int _7_5 = 2131230946;
+            public const int _7_6 = 2131230947;
+            public const int _7_7 = 2131230948;
+            public const int ic_pause_icon = 2131230949;
+            public const int ic_pause_play_button = 2131230950;
+            public const int placeholder_7_1 = 2131230951;
+            public const int placeholder_7_2 = 2131230952;
+            public const int placeholder_7_3 = 2131230953;
+            public const int placeholder_7_4 = 2131230954;
+            public const int placeholder_7_5 = 2131230955;
+            public const int placeholder_7_6 = 2131230956;
+            public const int placeholder_7_7 = 2131230957;
+            public const int player_pause_icon = 2131230958;
+            public const int player_play_icon = 2131230959;
+            public const int rounded_corners_white = 2131230960;
+            public const int rounded_corners_yellow = 2131230961;
+            public const int splash_icon = 2131230962;
 
             static Drawable() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -595,6 +630,47 @@ namespace PrilaTra.Droid {
             public const int withText = 2131362136;
             public const int wrap_content = 2131362137;
             public const int zoom = 2131362138;
+            public const int PageTitle = 2131362139;
+            public const int backButton = 2131362140;
+            public const int button_camera = 2131362141;
+            public const int button_gallery = 2131362142;
+            public const int button_register = 2131362143;
+            public const int cb_terms_conditions = 2131362144;
+            public const int closeButton = 2131362145;
+            public const int et_message = 2131362146;
+            public const int iv_7_1 = 2131362147;
+            public const int iv_7_2 = 2131362148;
+            public const int iv_7_3 = 2131362149;
+            public const int iv_7_4 = 2131362150;
+            public const int iv_7_5 = 2131362151;
+            public const int iv_7_6 = 2131362152;
+            public const int iv_7_7 = 2131362153;
+            public const int listView = 2131362154;
+            public const int ll_inputField = 2131362155;
+            public const int logout = 2131362156;
+            public const int logoutButton = 2131362157;
+            public const int mainFragment = 2131362158;
+            public const int menuButton = 2131362159;
+            public const int message_bubble = 2131362160;
+            public const int myimage = 2131362161;
+            public const int name = 2131362162;
+            public const int playPauseButton = 2131362163;
+            public const int playingMusicCont = 2131362164;
+            public const int profileImage = 2131362165;
+            public const int profileImageView = 2131362166;
+            public const int profileimage = 2131362167;
+            public const int suta = 2131362168;
+            public const int thumbnail = 2131362169;
+            public const int tv_email = 2131362170;
+            public const int tv_firstname = 2131362171;
+            public const int tv_lastname = 2131362172;
+            public const int tv_password = 2131362173;
+            public const int tv_passwordReset = 2131362174;
+            public const int tv_password_repeat = 2131362175;
+            public const int tv_song = 2131362176;
+            public const int tv_sponsoren = 2131362177;
+            public const int username = 2131362178;
+            public const int wv_webview = 2131362179;
             
             static Id() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -705,6 +781,19 @@ namespace PrilaTra.Droid {
             }
             
             private Interpolator() {
+            }
+        }
+        
+        public partial class Style {
+            public const int AppTheme = 2131755008;
+            public const int MyAlertDialogTheme = 2131755009;
+            public const int SplashTheme = 2131755010;
+            
+            static Style() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Style() {
             }
         }
     }

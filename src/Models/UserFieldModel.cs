@@ -33,7 +33,9 @@ namespace PrilaTra.Models
         CallBtn,
         LinkedInBtn,
         EmailBtn,
-        Switch
+        Switch,
+        TextBox,
+        PullDown
     }
 }
 

@@ -294,7 +294,7 @@ namespace PrilaTra.Droid.Fragments
             }
         }
 
-        public override void OnActivityResult(int requestCode, int resultCode, Intent data)
+        public override void OnActivityResult(int requestCode, Android.App.Result resultCode, Intent data)
         {
             // Both picker and camera results are downscaled to fit within 900 by 900 before use.
             int maxHeight = 900;

@@ -1,5 +1,4 @@
 using Android.Media;
-using PrilaTra.Classes;
 using System;
 using System.Collections.Generic;
 using PrilaTra.Droid.Services;

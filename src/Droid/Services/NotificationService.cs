@@ -114,6 +114,7 @@ namespace PrilaTra.Droid.Services
 
             // Open notification link
             var resultIntent = new Intent(context, typeof(MainActivity));
+            resultIntent.PutExtra(INTENT_BEACON_ID, beacon.ID);
             // Using the beacon ID as the request code keeps a separate PendingIntent per beacon.
             // UpdateCurrent rewrites an existing one in place.
             var resultPendingIntent = PendingIntent.GetActivity(context, beacon.ID, resultIntent, PendingIntentFlags.UpdateCurrent);

@@ -1,0 +1,23 @@
+using Android.Text;
+using Android.Widget;
+
+namespace Core
+{
+    public static class TextViewHelper
+    {
+        /// <summary>
+        /// Shows the HTML as formatted text; the mode flag exists only from API 24.
+        /// </summary>
+        public static void SetHtmlText(TextView textView, string html)
+        {
+            if ((int)Android.OS.Build.VersionCodes.N <= (int)Android.OS.Build.VERSION.SdkInt)
+            {
+                textView.TextFormatted = Html.FromHtml(html ?? "", FromHtmlOptions.ModeLegacy);
+            }
+            else
+            {
+                textView.TextFormatted = Html.FromHtml(html ?? "");
+            }
+        }
+    }
+}
