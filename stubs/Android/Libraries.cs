@@ -32,7 +32,8 @@ namespace FFImageLoading.Work
         {
             if (string.IsNullOrEmpty(url) || imageView == null) return;
             var shown = url + string.Concat(transformations.Select(t => " [" + t.Key + "]"));
-            Host.Post(() => imageView.Image = shown);
+            if (Host.IsMainThread) imageView.Image = shown;
+            else Host.Post(() => imageView.Image = shown);
         }
     }
 }

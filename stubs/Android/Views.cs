@@ -212,7 +212,8 @@ namespace Android.Widget
     public class TextView : View
     {
         public TextView(Context context) : base(context) { }
-        public string Text { get; set; } = "";
+        string text = "";
+        public string Text { get => text; set => text = value ?? ""; }
         public Java.Lang.ICharSequence TextFormatted { get => new Java.Lang.String(Text); set => Text = value?.ToString() ?? ""; }
         public Color TextColor { get; private set; }
         public void SetTextColor(Color color) { TextColor = color; }

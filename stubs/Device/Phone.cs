@@ -182,6 +182,8 @@ namespace Device
             if (v is ViewGroup g)
                 foreach (var child in g.Children.ToList())
                 {
+                    // In a FrameLayout the last child lies on top and covers the others.
+                    if (v is FrameLayout && !(v is ScrollView) && child != g.Children.Last(c => c.Visibility == ViewStates.Visible)) continue;
                     if (v is DrawerLayout d && d.IsDrawerView(child) && !d.IsDrawerOpen(0)) continue;
                     foreach (var x in Walk(child)) yield return x;
                 }
