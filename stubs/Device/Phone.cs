@@ -163,7 +163,7 @@ namespace Device
 
         static string IdName(View v) => v.Id == 0 ? null : v.Context.Resources.GetIdName(v.Id);
 
-        bool Find<T>(string id, out T view) where T : View
+        public bool Find<T>(string id, out T view) where T : View
         {
             view = Visible().OfType<T>().FirstOrDefault(v => IdName(v) == id);
             return view != null;
@@ -226,7 +226,7 @@ namespace Device
                 switch (d)
                 {
                     case AlertDialog a:
-                        sb.Append("[dialog] ").Append(a.Title).Append(": ").Append(a.Message).Append(' ')
+                        sb.Append("[dialog] ").Append(a.Title).Append(": ").Append(a.Message?.Replace("\n", "\\n")).Append(' ')
                           .Append(string.Join(" ", a.Buttons.Select(b => "[" + b.text + "]"))).Append('\n');
                         break;
                     case ProgressDialog p: sb.Append("[progress] ").Append(p.Message).Append('\n'); break;

@@ -50,7 +50,7 @@ namespace Server
             void Auth(string method, string path, Func<HttpRequest, Station.User, IFormCollection, IResult> handler) =>
                 app.MapMethods("/wp-json/" + path, new[] { method }, async (HttpRequest req) =>
                 {
-                    var form = req.HasFormContentType ? await req.ReadFormAsync() : FormCollection.Empty;
+                    var form = await ReadForm(req);
                     var user = s.UserForToken(Bearer(req));
                     if (user == null) return Json(InvalidToken);
                     lock (s) return handler(req, user, form);
@@ -59,7 +59,7 @@ namespace Server
             void Open(string method, string path, Func<HttpRequest, IFormCollection, IResult> handler) =>
                 app.MapMethods("/wp-json/" + path, new[] { method }, async (HttpRequest req) =>
                 {
-                    var form = req.HasFormContentType ? await req.ReadFormAsync() : FormCollection.Empty;
+                    var form = await ReadForm(req);
                     // A request that sends a token gets it checked, as the JWT plugin does.
                     var token = Bearer(req);
                     if (token != null && s.UserForToken(token) == null) return Json(InvalidToken);
@@ -273,6 +273,15 @@ namespace Server
                 }
             }
             catch (OperationCanceledException) { }
+        }
+
+        /// <summary>The form fields and files; an empty multipart body has none.</summary>
+        static async Task<IFormCollection> ReadForm(HttpRequest req)
+        {
+            if (!req.HasFormContentType) return FormCollection.Empty;
+            try { return await req.ReadFormAsync(); }
+            catch (InvalidDataException) { return FormCollection.Empty; }
+            catch (IOException) { return FormCollection.Empty; }
         }
 
         static string Bearer(HttpRequest req)
