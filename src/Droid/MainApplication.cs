@@ -4,7 +4,6 @@ using Android.App;
 using Android.Runtime;
 using AltBeaconOrg.BoundBeacon;
 using PrilaTra.Droid.Listeners;
-using PrilaTra.Droid.Services;
 using PrilaTra.Repositories;
 
 namespace PrilaTra.Droid
