@@ -41,7 +41,6 @@ namespace AndroidX.Fragment.App
         public View View { get; internal set; }
         public string Tag { get; internal set; }
         public bool IsHidden => false;
-        public bool IsAdded => Activity != null;
         public LayoutInflater LayoutInflater => new LayoutInflater(Activity);
 
         public string GetString(int resId) => Activity.Resources.GetString(resId);

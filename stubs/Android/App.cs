@@ -405,7 +405,6 @@ namespace Android.App
         public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
         public abstract IBinder OnBind(Intent intent);
         public virtual void OnDestroy() { }
-        public void StopSelf() { Host.Services.Remove(GetType()); OnDestroy(); }
     }
 
     /// <summary>Handles each intent on a worker thread, one at a time.</summary>
@@ -451,8 +450,6 @@ namespace Android.App
         }
         public void Show() => Host.Dialogs.Add(this);
         public void Dismiss() => Host.Dialogs.Remove(this);
-        /// <summary>The device's OK on the picker.</summary>
-        public void Set(DateTime date) { Dismiss(); callback?.Invoke(this, new DateSetEventArgs(date)); }
     }
 
     public class AlarmManager : Java.Lang.Object { }

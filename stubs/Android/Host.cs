@@ -141,12 +141,6 @@ namespace Android.Runtime
             try { queue?.Add(action); } catch (InvalidOperationException) { }
         }
 
-        public static void Post(Action action, int delayMillis)
-        {
-            Timer t = null;
-            t = new Timer(_ => { t.Dispose(); Post(action); }, null, delayMillis, Timeout.Infinite);
-        }
-
         /// <summary>Runs on the main thread and waits for it.</summary>
         public static void Invoke(Action action)
         {

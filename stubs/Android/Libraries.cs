@@ -165,8 +165,6 @@ namespace AltBeaconOrg.BoundBeacon
             scan ??= new System.Threading.Timer(_ => Host.Post(Cycle), null, 0, 1100);
         }
 
-        public void StopRangingBeaconsInRegion(Region region) => regions.RemoveAll(r => r.UniqueId == region.UniqueId);
-
         void Cycle()
         {
             List<Beacon> seen;

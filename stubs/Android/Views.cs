@@ -60,8 +60,6 @@ namespace Android.Views
             return true;
         }
 
-        public bool HasClickHandler => Click != null;
-
         public bool RequestFocus()
         {
             if (focused) return true;
@@ -101,12 +99,9 @@ namespace Android.Views
     {
         readonly List<View> children = new List<View>();
         public ViewGroup(Context context) : base(context) { }
-        public int ChildCount => children.Count;
-        public View GetChildAt(int index) => children[index];
         public IReadOnlyList<View> Children => children;
         public virtual void AddView(View child) { child.Parent = this; children.Add(child); }
         public void RemoveView(View child) { children.Remove(child); child.Parent = null; }
-        public void RemoveAllViews() { foreach (var c in children) c.Parent = null; children.Clear(); }
         public override IEnumerable<View> Descendants() => new[] { (View)this }.Concat(children.ToList().SelectMany(c => c.Descendants()));
     }
 
