@@ -441,11 +441,9 @@ namespace Android.App
             public DateSetEventArgs(DateTime date) { Date = date; }
         }
 
-        readonly EventHandler<DateSetEventArgs> callback;
         public DateTime Date { get; }
         public DatePickerDialog(Context context, EventHandler<DateSetEventArgs> callBack, int year, int monthOfYear, int dayOfMonth)
         {
-            callback = callBack;
             Date = new DateTime(year, monthOfYear + 1, dayOfMonth);
         }
         public void Show() => Host.Dialogs.Add(this);

@@ -132,7 +132,7 @@ namespace PrilaTra.Droid.Services
                     {
                         Console.WriteLine(e.Message);
                     }
-                    await Task.Delay(MetaDataInterval).ContinueWith(t => { });
+                    await Task.Delay(MetaDataInterval);
                 }
             });
         }
