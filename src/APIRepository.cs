@@ -93,9 +93,9 @@ namespace PrilaTra
 
             var response = await PostRequest(description, new FormUrlEncodedContent(formcontent));
 
-            // On success the full message list is fetched again and returned. Otherwise the result
-            // is null.
-            if (response["code"].ToString() == "200")
+            // On success the full message list is fetched again and returned. Otherwise, the
+            // generic error object without a "code" key included, the result is null.
+            if (response["code"]?.ToString() == "200")
             {
                 var messages = await GetMessages();
                 return messages;
@@ -115,7 +115,7 @@ namespace PrilaTra
                 JObject jresult = await PostRequest(destination, new FormUrlEncodedContent(formcontent));
                 // Resets the shared renewal counter once the call has returned.
                 numberOfTries = 0;
-                List<Event> events = jresult["events"].ToObject<List<Event>>();
+                List<Event> events = jresult["events"]?.ToObject<List<Event>>();
                 return events;
         }
 
@@ -124,7 +124,7 @@ namespace PrilaTra
             var destination = "wp/v2/group";
             JObject jresult = await GetRequest(destination);
             numberOfTries = 0;
-            List<Group> groups = jresult["groups"].ToObject<List<Group>>();
+            List<Group> groups = jresult["groups"]?.ToObject<List<Group>>();
             return groups;
         }
         
@@ -137,7 +137,7 @@ namespace PrilaTra
 
             JObject jresult = await PostRequest(destination, new FormUrlEncodedContent(formcontent));
             numberOfTries = 0;
-            List<Comment> comments = jresult["comments"].ToObject<List<Comment>>();
+            List<Comment> comments = jresult["comments"]?.ToObject<List<Comment>>();
             return comments;
         }
 
@@ -151,7 +151,7 @@ namespace PrilaTra
             var destination = "wp/v2/group/" + groupId + "/members";
             JObject jresult = await GetRequest(destination);
             numberOfTries = 0;
-            List<User> members = jresult["users"].ToObject<List<User>>();
+            List<User> members = jresult["users"]?.ToObject<List<User>>();
             return members;
         }
 
@@ -169,7 +169,7 @@ namespace PrilaTra
             formcontent.Add(new KeyValuePair<string, string>("numberposts", "-1"));
             
             JObject jresult = await PostRequest(destination, new FormUrlEncodedContent(formcontent));
-            List<Post> posts = jresult["posts"].ToObject<List<Post>>();
+            List<Post> posts = jresult["posts"]?.ToObject<List<Post>>();
             numberOfTries = 0;
             return posts;
         }
@@ -216,7 +216,7 @@ namespace PrilaTra
             var destination = "wp/v2/app/messages";
 
             var clientURI = string.Format("{0}{1}", GenericConstants.API_URL, destination);
-            var client = new HttpClient();
+            using var client = new HttpClient();
             HttpResponseMessage response = await client.GetAsync(clientURI);
             var result = await response.Content.ReadAsStringAsync();
             JObject jresult = JObject.Parse(result);
@@ -271,7 +271,7 @@ namespace PrilaTra
 
         public async Task GetSelectedEvent(int eventId)
         {
-            (await GetAllEvents()).Find(e => e.ID == eventId);
+            (await GetAllEvents())?.Find(e => e.ID == eventId);
         }
 
         public async Task<JObject> GetUser(int id)
@@ -296,14 +296,14 @@ namespace PrilaTra
         {
 
             // The adding flag chooses between the add and remove endpoints. The user id comes from
-            // the stored user, so UserObject must be set first. The cast throws if the response
-            // has no "success" key, for example when it is the generic error object.
+            // the stored user, so UserObject must be set first. A response without a "success" key,
+            // such as the generic error object, gives false.
             var destination = adding ? "wp/v2/events/attendee/add" : "wp/v2/events/attendee/remove";
             var formcontent = new List<KeyValuePair<string, string>>();
             formcontent.Add(new KeyValuePair<string, string>("event_id", "" + eventId));
             formcontent.Add(new KeyValuePair<string, string>("user_id", "" + user.ID));
             JObject jresult = await PostRequest(destination, new FormUrlEncodedContent(formcontent));
-            return (bool)jresult["success"];
+            return (bool?)jresult["success"] == true;
         }
 
         /// <summary>
@@ -616,11 +616,19 @@ namespace PrilaTra
                     )
                    )
                 {
+                    // After three renewals in a row that were answered with another renewal
+                    // request, the request gives up with status 2.
+                    if (numberOfTries >= 3)
+                    {
+                        numberOfTries = 0;
+                        return 2;
+                    }
 
                     var refresh = await RefreshToken();
-                    // The counter grows on every renewal attempt. Only GetRequestWithArrayReturn
-                    // checks it. The other callers simply resend on status 1, and some public
-                    // methods set it back to 0 after their call.
+                    // The counter grows on every renewal attempt and is checked above, so a resend
+                    // on status 1 ends after three renewals. PostRequest, PostWithAttachment,
+                    // GetRequest and DeleteRequest set it back to 0 once their resend has
+                    // returned, as some public methods do after their call.
                     numberOfTries = numberOfTries + 1;
                     if (refresh)
                     { 
@@ -648,6 +656,7 @@ namespace PrilaTra
 
                             return 1;
                         }
+                        numberOfTries = 0;
                         return 2;
                     }
                 }
@@ -688,6 +697,7 @@ namespace PrilaTra
                                 // destination and form data are posted again with the new
                                 // Authorization header.
                                 responseFull = await PostRequest(destination, formdata);
+                                numberOfTries = 0;
                                 return responseFull;
                             case 2:
                                 JObject Res = new JObject();
@@ -745,6 +755,7 @@ namespace PrilaTra
                             return responseFull;
                         case 1:
                             responseFull = await PostWithAttachment(destination, content);
+                            numberOfTries = 0;
                             return responseFull;
                         case 2:
                             JObject Res = new JObject();
@@ -793,6 +804,7 @@ namespace PrilaTra
                             return finalResponse;
                         case 1:
                             finalResponse = await DeleteRequest(destination);
+                            numberOfTries = 0;
                             return finalResponse;
                         case 2:
                             JObject Res = new JObject();
@@ -804,7 +816,7 @@ namespace PrilaTra
                     return finalResponse;
 
                 }
-                catch (HttpRequestException exception)
+                catch (Exception exception) when (exception is HttpRequestException || exception is OperationCanceledException)
                 {
                     Console.WriteLine(exception);
                     JObject Res = new JObject();
@@ -812,7 +824,7 @@ namespace PrilaTra
                     Res.Add("Message", "Er is een onbekende fout opgetreden, probeer het nogmaals");
                     return Res;
                 }
-                catch (JsonSerializationException exception)
+                catch (JsonException exception)
                 {
                     Console.WriteLine(exception);
                     JObject Res = new JObject();
@@ -851,6 +863,7 @@ namespace PrilaTra
                             return finalResponse;
                         case 1:
                             finalResponse = await GetRequest(destination);
+                            numberOfTries = 0;
                             return finalResponse;
                         case 2:
                             JObject Res = new JObject();
@@ -862,7 +875,7 @@ namespace PrilaTra
                     return finalResponse;
 
                 }
-                catch (HttpRequestException exception)
+                catch (Exception exception) when (exception is HttpRequestException || exception is OperationCanceledException)
                 {
                     Console.WriteLine(exception);
                     JObject Res = new JObject();
@@ -870,7 +883,7 @@ namespace PrilaTra
                     Res.Add("Message", "Er is een onbekende fout opgetreden, probeer het nogmaals");
                     return Res;
                 }
-                catch (JsonSerializationException exception)
+                catch (JsonException exception)
                 {
                     Console.WriteLine(exception);
                     JObject Res = new JObject();

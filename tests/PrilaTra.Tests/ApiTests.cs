@@ -75,12 +75,28 @@ namespace PrilaTra.Tests
             Assert.Equal("geheim123", Api.UserObject.Password);
             Assert.NotNull(h.Server.State.UserForToken(Api.Token));
 
+            // A server that keeps asking for renewal although each refresh succeeds: the request gives up.
+            h.Server.State.TokenSeconds = -1;
+            h.Server.State.ExpireTokens();
+            Assert.Null(await Within(Api.GetAllGroups()));
+            Assert.Equal("Onbekend", (string)(await Within(Api.PostNotificationsToken("push-123")))["ErrorCode"]);
+            h.Server.State.TokenSeconds = 3600;
+
             // When the login fails too, the caller gets the unknown error.
             h.Server.State.RevokeTokens();
             h.Server.State.Users.Single(u => u.ID == 1).password = "gewijzigd";
             var res = await Api.PostNotificationsToken("push-456");
             Assert.Equal("Onbekend", (string)res["ErrorCode"]);
             Assert.Null(h.Server.State.Users.Single(u => u.ID == 1).notif_token);
+            Assert.Null(await Api.GetAllEvents());
+            Assert.False(await Api.Attending(202, true));
+            Assert.Null(await Api.PostMessages("Jan Jansen", "1", "Hallo"));
+        }
+
+        static async Task<T> Within<T>(Task<T> call)
+        {
+            Assert.Same(call, await Task.WhenAny(call, Task.Delay(20000)));
+            return await call;
         }
     }
 }
