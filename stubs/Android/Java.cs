@@ -46,6 +46,7 @@ namespace Java.Lang
     {
         readonly System.Text.StringBuilder sb = new System.Text.StringBuilder();
         public StringBuilder Append(string s) { sb.Append(s); return this; }
+        public int Length() => sb.Length;
         public override string ToString() => sb.ToString();
     }
 

@@ -41,6 +41,7 @@ namespace Android.Views
         public ViewStates Visibility { get; set; }
         public bool Enabled { get; set; } = true;
         public bool Clickable { get; set; }
+        public bool Focusable { get; set; } = true;
         public bool Selected { get; set; }
         public Drawable Background { get; set; }
         public Java.Lang.Object Tag { get; set; }
@@ -62,6 +63,7 @@ namespace Android.Views
 
         public bool RequestFocus()
         {
+            if (!Focusable) return false;
             if (focused) return true;
             Root.ClearFocusTree();
             focused = true;

@@ -49,6 +49,13 @@ namespace PrilaTra.Tests
             Assert.Equal("Frans Bauer", meta.getArtist());
             Assert.Equal("Frans Bauer - Heb je even voor mij", meta.getMetadata()["StreamTitle"]);
             Assert.False(meta.IsError());
+
+            // A title that fills its block with no padding, and an address that sends no metadata.
+            h.Server.State.Streams["1"] = new List<string> { "André Hazes - Een beetje verliefd" };
+            Assert.Equal("André Hazes - Een beetje verliefd", new IcyStreamMeta(new Java.Net.URL(GenericConstants.SOURCE_1)).getMetadata()["StreamTitle"]);
+            var plain = new IcyStreamMeta(new Java.Net.URL(GenericConstants.API_URL + "wp/v2/app/messages"));
+            Assert.Equal("", plain.getArtist());
+            Assert.True(plain.IsError());
         }
 
         [Fact]
@@ -73,7 +80,8 @@ namespace PrilaTra.Tests
             Host.Invoke(() => bag.DisplayErrors(MainActivity.Instance));
             var screen = h.Phone.Screen();
             Assert.Contains("[dialog] Oeps!: Het volgende ging fout:\\n\\nNaam is nog niet ingevuld!\\nE-mail is geen geldig emailadres\\nLeeftijd is geen geldig getal\\nLeeftijd is bevat meer dan: 3 letters\\nBedrag is geen comma getal\\nBedrag is bevat minder dan: 5 letters [OK]", screen);
-            Assert.True(new FormHelper(MainActivity.Instance, new ErrorMessageBag(), new[] { fields[5] }).Validate());
+            var longDomain = new FormField("E-mail", "studio@omroep.radio", true, FormField.FormFieldType.email);
+            Assert.True(new FormHelper(MainActivity.Instance, new ErrorMessageBag(), new[] { fields[5], longDomain }).Validate());
         }
 
         [Fact]
@@ -85,6 +93,19 @@ namespace PrilaTra.Tests
 
             Assert.Equal("1970-01-01 00:01:40", DateHelper.UnixTimeStampToDateTime("100").ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss"));
             Assert.Equal(1500L * 1000, DateHelper.DateTimeToMiliSeconds(new DateTime(1970, 1, 1, 0, 25, 0, DateTimeKind.Local)));
+            try
+            {
+                // On a phone set to Dutch time the epoch values stay in UTC.
+                Environment.SetEnvironmentVariable("TZ", "Europe/Amsterdam");
+                TimeZoneInfo.ClearCachedData();
+                Assert.Equal(1500L * 1000, DateHelper.DateTimeToMiliSeconds(new DateTime(1970, 1, 1, 0, 25, 0, DateTimeKind.Utc)));
+                Assert.Equal("1765584000", DateHelper.DateTimeToUnixTimeStamp(DateHelper.UnixTimeStampToDateTime("1765584000")));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", null);
+                TimeZoneInfo.ClearCachedData();
+            }
 
             var preferences = new PreferenceHelper(activity);
             Assert.True(preferences.getFirstTime());
@@ -94,6 +115,15 @@ namespace PrilaTra.Tests
             Assert.Equal(32f, AndroidHelper.pxFromDp(activity, 16));
             Assert.Equal(112, AndroidHelper.GetActionBarSize(activity));
             Assert.Equal("Radio", AndroidHelper.FirstCharToUpper("radio"));
+            var picked = Host.Invoke(() =>
+            {
+                h.Phone.Find("et_email", out EditText field);
+                AndroidHelper.SetDatePicker(activity, field, "13-12-2026", "dd-MM-yyyy");
+                field.PerformClick();
+                return Host.Dialogs.OfType<Android.App.DatePickerDialog>().Single();
+            });
+            Assert.Equal(new DateTime(2026, 12, 13), picked.Date);
+            Host.Invoke(picked.Dismiss);
 
             Assert.Null(FontHelper.GetFont("raleway", PrilaTra.Droid.Resource.Font.raleway, activity));
             var border = Host.Invoke(() => FontHelper.GetBorder(Android.Graphics.Color.White, 5, Android.Graphics.Color.Rgb(28, 136, 188), 5));

@@ -59,9 +59,9 @@ namespace PrilaTra.Droid.Helpers
                 date = DateTime.ParseExact(initialValue, format, CultureInfo.InvariantCulture);
             }
 
-            // Disabled, presumably to block typing; the date is meant to come only from the
-            // picker.
-            editText.Enabled = false;
+            // Not focusable, to block typing while taps still open the picker; the date is meant
+            // to come only from the picker.
+            editText.Focusable = false;
             editText.Click += delegate {
                 Android.App.DatePickerDialog dialog = new Android.App.DatePickerDialog(mContext, (object sender, Android.App.DatePickerDialog.DateSetEventArgs e) => {
                     editText.Text = e.Date.ToString(format);

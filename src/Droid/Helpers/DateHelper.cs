@@ -24,15 +24,14 @@ namespace PrilaTra.Droid.Helpers
 
         public static string DateTimeToUnixTimeStamp(DateTime dateTime)
         {
-            // Subtracts from the epoch after converting to local time, so the result includes the
-            // local UTC offset; the int cast overflows for dates after 2038.
-            int unixTimestamp = (int)(dateTime.ToLocalTime().Subtract(new DateTime(1970, 1, 1))).TotalSeconds;
+            // Subtracts the epoch from the time in UTC; the int cast overflows for dates after 2038.
+            int unixTimestamp = (int)(dateTime.ToUniversalTime().Subtract(new DateTime(1970, 1, 1))).TotalSeconds;
             return unixTimestamp.ToString();
         }
 
         public static long DateTimeToMiliSeconds(DateTime dateTime)
         {
-            DateTime localDateTime = dateTime.ToLocalTime();
+            DateTime localDateTime = dateTime.ToUniversalTime();
             int unixTimestamp = (int)(localDateTime.Subtract(new DateTime(1970, 1, 1))).TotalSeconds;
             // Whole seconds only; milliseconds are always 000, e.g. 1.5 s gives 1000.
             return unixTimestamp * 1000L;

@@ -220,7 +220,7 @@ namespace PrilaTra.Droid.Helpers
 
         public static bool ValidateEmail(string email)
         {
-            Regex regex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
+            Regex regex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$");
 
 
             if (string.IsNullOrWhiteSpace(email))

@@ -25,12 +25,13 @@ namespace PrilaTra.Droid.Helpers
         }
         /// <summary>
         /// The artist is the text before the first "-" of StreamTitle: "Artist - Song" gives
-        /// "Artist". Without a dash, IndexOf returns -1, Substring throws, and this returns "".
+        /// "Artist". Without a dash, IndexOf returns -1, Substring throws, and this returns "";
+        /// so it does when the stream sent no metadata.
         /// </summary>
         public string getArtist()
         {
             Dictionary<string, string> data = getMetadata();
-            if (!data.ContainsKey("StreamTitle"))
+            if (data == null || !data.ContainsKey("StreamTitle"))
                 return "";
             try
             {
@@ -77,17 +78,21 @@ namespace PrilaTra.Droid.Helpers
 
             int metaDataOffset = 0;
             IDictionary<String, IList<String>> headers = con.HeaderFields;
-            Stream stream = con.InputStream;
+            using Stream stream = con.InputStream;
             if (headers.ContainsKey("icy-metaint"))
             {
                 metaDataOffset = Java.Lang.Integer.ParseInt(headers["icy-metaint"][0]);
             }
             else
             {
-                // parse first entries of stream for stream header infos
+                // parse first entries of stream for stream header infos: only the header block up
+                // to its empty line, at most 4096 bytes, since a live stream has no end
                 Java.Lang.StringBuilder strHeaders = new Java.Lang.StringBuilder();
-                var sr = new StreamReader(stream);
-                strHeaders.Append(sr.ReadToEnd());
+                int headerByte;
+                while (strHeaders.Length() < 4096 && !strHeaders.ToString().EndsWith("\r\n\r\n") && (headerByte = stream.ReadByte()) != -1)
+                {
+                    strHeaders.Append(((char)headerByte).ToString());
+                }
 
                 Pattern p = Pattern.Compile("\\r\\n(icy-metaint):\\s*(.*)\\r\\n");
                 Matcher m = p.Matcher(strHeaders.ToString());
@@ -125,7 +130,7 @@ namespace PrilaTra.Droid.Helpers
                 if (count == metaDataOffset + 1)
                     metadataBytes = read * 16;
 
-                if (count > metaDataOffset + 1 && count < metaDataOffset + metadataBytes)
+                if (count > metaDataOffset + 1 && count <= metaDataOffset + 1 + metadataBytes)
                     inMetadata = true;
                 else
                     inMetadata = false;

@@ -104,7 +104,7 @@ namespace PrilaTra.Droid.Services
             if ((int)Build.VERSION.SdkInt >= 21)
             {
                 checkInNotificationBuilder.SetVisibility(NotificationCompat.VisibilityPublic);
-                checkInNotificationBuilder.SetColor(Resource.Color.colorPrimary);
+                checkInNotificationBuilder.SetColor(AndroidX.Core.Content.ContextCompat.GetColor(context, Resource.Color.colorPrimary));
                 checkInNotificationBuilder.SetSmallIcon(Resource.Drawable.splash_icon);
             }
             else
