@@ -336,7 +336,7 @@ namespace PrilaTra.Droid
                     }
                     catch (Exception e)
                     {
-
+                        Console.WriteLine(e);
                     }
                 });
             }

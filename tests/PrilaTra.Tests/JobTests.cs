@@ -1,5 +1,8 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using Android.Runtime;
+using Android.Widget;
 using PrilaTra.Droid.Services;
 using PrilaTra.Repositories;
 using Xunit;
@@ -73,6 +76,10 @@ namespace PrilaTra.Tests
             h.Run("tap logoutButton", "tap Uitloggen", "tap tv_register", "type tv_email piet@voorbeeld.nl", "type tv_password a1",
                 "type tv_password_repeat a1", "check cb_terms_conditions", "tap button_register");
             h.Wait(Error("alert_error_email_already_used"));
+            h.Run("tap Ok");
+            h.Server.StopAsync().Wait();
+            h.Run("tap button_register");
+            h.Wait(Error("alert_error_generic_message"));
         }
 
         [Fact]
@@ -126,12 +133,13 @@ namespace PrilaTra.Tests
         {
             using var h = new Harness();
             h.Start();
+            lock (h.Server.State) h.Server.State.Posts.Single(p => p.ID == 101).post_title = "Nieuwe ochtendshow {7 uur}";
             h.Run("tap btn_skip", "tap menuButton", "row lv_menu 1");
             h.Wait("post_title TextView \"Kerstconcert\"");
             var screen = h.Run("row lv_news 1");
-            Assert.Contains("tv_title TextView \"Nieuwe ochtendshow\"", screen);
+            Assert.Contains("tv_title TextView \"Nieuwe ochtendshow {7 uur}\"", screen);
             Assert.Contains("tv_content TextView \"Vanaf maandag start de nieuwe ochtendshow om zeven uur.\"", screen);
-            Assert.Contains("android.intent.action.SEND text/plain android.intent.extra.TEXT=\"PrilaTra:\\nNieuwe ochtendshow\\nhttps://www.radio-station.example/?p=101\"",
+            Assert.Contains("android.intent.action.SEND text/plain android.intent.extra.TEXT=\"PrilaTra:\\nNieuwe ochtendshow {7 uur}\\nhttps://www.radio-station.example/?p=101\"",
                 h.Run("tap ll_share"));
         }
 
@@ -166,12 +174,24 @@ namespace PrilaTra.Tests
             h.Wait("name TextView \"Jan Jansen\" | text TextView \"Draai eens wat\"");
             lock (h.Server.State) h.Server.State.Messages.Add(new Server.Station.Message { Name = "Els de Vries", Text = "Goed idee", User_id = 2 });
             h.Wait("text TextView \"Goed idee\"", 15);
+
+            // A message of only spaces, which the server refuses.
+            Host.Invoke(() => { h.Phone.Find("et_message", out EditText field); field.Text = "   "; });
+            h.Run("tap btn_send");
+            Assert.DoesNotContain("[progress]", h.Wait(Alert("str_alert_unknown")));
         }
 
         [Fact]
         public void J10_ProfileShowsSavesAndUploadsAPhoto()
         {
             using var h = new Harness();
+            h.Start();
+            h.Run("tap btn_skip", "tap menuButton", "row lv_menu 5");
+            var failed = "[dialog] " + Harness.Text("title_alert_error") + ": " + Harness.Text("msg_alert_error_default");
+            h.Wait(failed);
+            Assert.Contains(failed, h.Run("tap Ok", "type et_email gast@voorbeeld.nl", "tap btn_save"));
+            Assert.Empty(Host.Crashes);
+
             h.SignIn();
             h.Run("tap menuButton", "row lv_menu 5");
             h.Wait("et_email EditText \"jan@voorbeeld.nl\"");
@@ -223,6 +243,9 @@ namespace PrilaTra.Tests
             var screen = h.Run("notification 0");
             Assert.Contains("iv_7_3 ImageView <_7_3>", screen);
             Assert.Contains("iv_7_1 ImageView <placeholder_7_1>", screen);
+            h.Run("tap menuButton", "row lv_menu 0");
+            var beaconFound = typeof(Droid.MainApplication).GetField("BeaconFound", BindingFlags.Instance | BindingFlags.NonPublic);
+            Assert.Null(beaconFound.GetValue(Droid.MainActivity.Instance.Application));
 
             h.Start();
             h.Run("beacon " + uuid + " 7 1");

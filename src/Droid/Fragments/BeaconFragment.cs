@@ -27,6 +27,13 @@ namespace PrilaTra.Droid.Fragments
             this.beacon = beacon;
         }
 
+        /// <summary>
+        /// For the platform, which recreates a fragment through its parameterless constructor.
+        /// </summary>
+        public BeaconFragment() : this(null)
+        {
+        }
+
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
@@ -83,6 +90,12 @@ namespace PrilaTra.Droid.Fragments
                 Handle_BeaconFound(this, this.beacon);
             }
             return view;
+        }
+
+        public override void OnDestroyView()
+        {
+            ((MainApplication)Activity.Application).BeaconFound -= Handle_BeaconFound;
+            base.OnDestroyView();
         }
 
         private void Handle_BeaconFound(object sender, Beacon foundBeacon)

@@ -171,7 +171,11 @@ namespace PrilaTra.Droid.Fragments
                     MainActivity.Instance.HideProgressDialog();
                 }
             }
-            // A null response still reaches here and leaves the progress dialog open.
+            else
+            {
+                MainActivity.Instance.HideProgressDialog();
+                AlertHelperClass.ShowAlert(Activity, GetString(Resource.String.str_alert_title_general), GetString(Resource.String.str_alert_unknown), "Ok");
+            }
             Console.WriteLine(res);
         }
         #endregion

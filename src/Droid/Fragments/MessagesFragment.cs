@@ -151,7 +151,13 @@ namespace PrilaTra.Droid.Fragments
         public override void OnPause()
         {
             base.OnPause();
-            DisposeTimer();
+            activationTimer?.Stop();
+        }
+
+        public override void OnResume()
+        {
+            base.OnResume();
+            activationTimer?.Start();
         }
 
         /// <summary>
@@ -174,7 +180,8 @@ namespace PrilaTra.Droid.Fragments
                     // The display name is first and last name joined by a space, e.g. "Jan
                     // Jansen".
                     List<PrilaTra.Models.Message> mes = await APIRepository.Instance.PostMessages(user.first_name + " " + user.last_name, user.ID.ToString(), text);
-                    messages = mes;
+                    // A post the server refused, or that failed, gives null: the catch answers it.
+                    messages = mes ?? throw new InvalidOperationException("Het bericht is niet geplaatst");
 
                     MainActivity.Instance.RunOnUiThread(() =>
                     {
@@ -189,9 +196,10 @@ namespace PrilaTra.Droid.Fragments
                     });
                 } catch (Exception ex)
                 {
-                    // On failure only the alert is shown; the progress dialog stays open and the
-                    // typed text is kept.
+                    // On failure the alert is shown, the progress dialog hidden and the typed text
+                    // kept.
                     MainActivity.Instance.RunOnUiThread(() => {
+                        MainActivity.Instance.HideProgressDialog();
                         AlertHelperClass.ShowAlert(Activity, GetString(Resource.String.str_alert_title_general), GetString(Resource.String.str_alert_unknown), "Ok", null, null, null);
                     });
                 }

@@ -69,11 +69,13 @@ namespace PrilaTra.Droid.Fragments
             ll_share = view.FindViewById<LinearLayout>(Resource.Id.ll_share);
             ll_share.Click += (sender, e) =>
             {
+                if (post is null)
+                    return;
                 var sharingIntent = new Intent();
                 sharingIntent.SetAction(Intent.ActionSend);
                 // Shared text is the site name, the title on the next line, then the GUID, e.g.
                 // "PrilaTra:\nTitle\n<guid>".
-                sharingIntent.PutExtra(Intent.ExtraText, string.Format("PrilaTra:\n" + post.post_title + "\n{0}", post.GUID));
+                sharingIntent.PutExtra(Intent.ExtraText, string.Format("PrilaTra:\n{0}\n{1}", post.post_title, post.GUID));
                 sharingIntent.SetType("text/plain");
                 StartActivity(Intent.CreateChooser(sharingIntent, "PrilaTra Nieuws"));
             };

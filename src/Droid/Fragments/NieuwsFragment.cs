@@ -85,9 +85,8 @@ namespace PrilaTra.Droid.Fragments
                 }
                 catch (Exception exception)
                 {
-                    // On failure the progress dialog is not hidden, because only the success path
-                    // hides it.
                     System.Console.WriteLine(exception.Message);
+                    ((Activity)MainActivity.Instance).RunOnUiThread(() => MainActivity.Instance.HideProgressDialog());
                 }
 
             });

@@ -119,7 +119,7 @@ namespace PrilaTra.Droid.Fragments
             MainActivity.Instance.ShowProgressDialog();
 
             // Runs off the UI thread; the progress dialog is hidden at the end whether the call
-            // succeeds, fails or throws, because any exception is swallowed.
+            // succeeds, fails or throws, because any exception is caught and shown as an alert.
             Task.Run(async () =>
             {
 
@@ -147,7 +147,7 @@ namespace PrilaTra.Droid.Fragments
 
                     JObject response = await APIRepository.Instance.UpdateProfile( newUser, bitmapData);
                     
-                    if (response == null)
+                    if (response == null || response["ErrorCode"] != null)
                     {
                         AlertHelperClass.ShowAlert(Activity, GetString(Resource.String.title_alert_error), GetString(Resource.String.msg_alert_error_default), "Ok");
                     }
@@ -159,7 +159,10 @@ namespace PrilaTra.Droid.Fragments
                         MainActivity.Instance.SetupMenuUi();
                     }
                 }
-                catch (System.Exception) {}
+                catch (System.Exception)
+                {
+                    AlertHelperClass.ShowAlert(Activity, GetString(Resource.String.title_alert_error), GetString(Resource.String.msg_alert_error_default), "Ok");
+                }
 
                 ((Activity)MainActivity.Instance).RunOnUiThread(() => {
                     MainActivity.Instance.HideProgressDialog();
@@ -192,6 +195,13 @@ namespace PrilaTra.Droid.Fragments
                 return;
             }
 
+            // Without a loaded profile there is nothing to save.
+            if (user == null)
+            {
+                AlertHelperClass.ShowAlert(Activity, GetString(Resource.String.title_alert_error), GetString(Resource.String.msg_alert_error_default), "Ok");
+                return;
+            }
+
             user.first_name = firstName;
             user.last_name = lastName;
             user.user_email = email;
@@ -205,7 +215,7 @@ namespace PrilaTra.Droid.Fragments
             MainActivity.Instance.ShowProgressDialog();
 
             // Asks the server for the locally stored user's id; if no user is stored, this throws
-            // inside the try and only the dialog is hidden.
+            // inside the try, the error alert is shown and the dialog hidden.
             Task.Run(async () =>
             {
 
@@ -261,7 +271,10 @@ namespace PrilaTra.Droid.Fragments
                     }
 
                 }
-                catch (System.Exception) {}
+                catch (System.Exception)
+                {
+                    AlertHelperClass.ShowAlert(Activity, GetString(Resource.String.title_alert_error), GetString(Resource.String.msg_alert_error_default), "Ok");
+                }
 
 
                 ((Activity)MainActivity.Instance).RunOnUiThread(() =>

@@ -62,8 +62,7 @@ namespace PrilaTra.Droid.Fragments
             // Every view creation resets the player to the first stream, whatever was playing
             // before.
             audioPlayerHelper.SetSource(GenericConstants.SOURCE_1, MainActivity.Instance);
-            // This subscribes once per created view but unsubscribes only in OnDestroy, so a view
-            // created again after a back-stack return adds a second handler.
+            // This subscribes once per created view and unsubscribes in OnDestroyView.
             audioPlayerHelper.MetaDataChanged += UpdateUI;
 
             return view;
@@ -150,6 +149,12 @@ namespace PrilaTra.Droid.Fragments
         {
             MainActivity.Instance.UnregisterReceiver(metaDataReceiver);
             base.OnPause();
+        }
+
+        public override void OnDestroyView()
+        {
+            audioPlayerHelper.MetaDataChanged -= UpdateUI;
+            base.OnDestroyView();
         }
 
         public override void OnDestroy()

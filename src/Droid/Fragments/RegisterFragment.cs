@@ -206,6 +206,7 @@ namespace PrilaTra.Droid.Fragments
                                     RegisterButton.Enabled = true;
                                     MainActivity.Instance.HideProgressDialog();
                                     RegisterButton.Enabled = true;
+                                    Helpers.AlertHelperClass.ShowAlert(base.Activity, base.GetString(Resource.String.alert_error_title), base.GetString(Resource.String.alert_error_generic_message), "Ok", null, null, null);
                                 });
                                 return;
                             }
@@ -262,16 +263,21 @@ namespace PrilaTra.Droid.Fragments
                                         MainActivity.Instance.SetupMenuUi();
                                     });
                                 }
-                                RegisterButton.Enabled = true;
+                                MainActivity.Instance.RunOnUiThread(() => RegisterButton.Enabled = true);
                             }
                         }
 
+                    }
+                    else
+                    {
+                        Helpers.AlertHelperClass.ShowAlert(base.Activity, base.GetString(Resource.String.alert_error_title), base.GetString(Resource.String.alert_error_generic_message), "Ok", null, null, null);
                     }
 
                 }
                 catch (System.Exception ex)
                 {
                     System.Console.WriteLine(ex.Message);
+                    Helpers.AlertHelperClass.ShowAlert(base.Activity, base.GetString(Resource.String.alert_error_title), base.GetString(Resource.String.alert_error_generic_message), "Ok", null, null, null);
                 }
 
                 // Runs after every path that does not return early, including success, so the
@@ -299,12 +305,13 @@ namespace PrilaTra.Droid.Fragments
             // Both picker and camera results are downscaled to fit within 900 by 900 before use.
             int maxHeight = 900;
             int maxWidth = 900;
+            // A cancelled picker or camera leaves the chosen photo unchanged.
+            if (resultCode != Android.App.Result.Ok)
+                return;
             if (requestCode == ImageHelper.REQUEST_PICK_IMAGE)
             {
                 try
                 {
-                    // data is null when the picker is cancelled; the resulting exception is caught
-                    // and shown as the generic alert.
                     var uri = data.Data;
                     var path = ImageFilePath.GetPath(this.Activity.ApplicationContext, uri);
 
