@@ -10,7 +10,7 @@ namespace Core
         /// </summary>
         public static void SetHtmlText(TextView textView, string html)
         {
-            if ((int)Android.OS.Build.VersionCodes.N <= (int)Android.OS.Build.VERSION.SdkInt)
+            if (Android.OS.Build.VersionCodes.N <= Android.OS.Build.VERSION.SdkInt)
             {
                 textView.TextFormatted = Html.FromHtml(html ?? "", FromHtmlOptions.ModeLegacy);
             }

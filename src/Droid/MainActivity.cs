@@ -183,7 +183,7 @@ namespace PrilaTra.Droid
                 if (!GetPermission(Manifest.Permission.ForegroundService))
                     return;
 
-                var toolbarPlayPauseButton = (inc_toolbar as View).FindViewById<ImageView>(Resource.Id.playPauseButton);
+                var toolbarPlayPauseButton = inc_toolbar.FindViewById<ImageView>(Resource.Id.playPauseButton);
                 // The icon is chosen from the state before toggling: while playing, it switches to
                 // the play icon and then pauses.
                 if (AudioPlayerHelper.Instance.playerIsPlaying)
@@ -491,7 +491,7 @@ namespace PrilaTra.Droid
         }
 
 
-        public bool VerityBluetooth() {
+        public bool VerifyBluetooth() {
             try {
                 // On devices without Bluetooth LE, CheckAvailability throws
                 // BleNotAvailableException, which the catch below handles; false here means the
@@ -524,7 +524,7 @@ namespace PrilaTra.Droid
         {
             base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
 
-            // 234 is the request code passed in RequestLoationPermissions; results for any other
+            // 234 is the request code passed in RequestLocationPermissions; results for any other
             // code are left to the base class.
             if (requestCode == 234 && grantResults.Length > 0)
             {
@@ -547,14 +547,14 @@ namespace PrilaTra.Droid
                 || ContextCompat.CheckSelfPermission(this, "android.permission.ACCESS_FINE_LOCATION") != Permission.Granted
                 ) {
 
-                RequestLoationPermissions();
+                RequestLocationPermissions();
 
                 return false;
             }
 
             return true;
         }
-        private void RequestLoationPermissions()
+        private void RequestLocationPermissions()
         {
             Android.Util.Log.Info("BaseActivity", "Location permission has NOT been granted. Requesting permission.");
             // The rationale dialog is shown only after an earlier refusal; choosing "Nee" leaves
@@ -575,7 +575,7 @@ namespace PrilaTra.Droid
         public void DoBeaconsBeacon() {
             // The && short-circuits, so location permission is only checked or requested once
             // Bluetooth is available and enabled.
-            if (VerityBluetooth() && CheckPermissions()) {
+            if (VerifyBluetooth() && CheckPermissions()) {
                 ShowDialogIfNeededAndInitBeaconData();
             }
         }

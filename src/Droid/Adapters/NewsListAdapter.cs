@@ -93,7 +93,7 @@ namespace PrilaTra.Droid.Adapters
 
             // Html.FromHtml with a mode flag exists only from API 24 (N); older devices take the
             // single-argument overload.
-            if ((int)Android.OS.Build.VersionCodes.N <= (int)Android.OS.Build.VERSION.SdkInt)
+            if (Android.OS.Build.VersionCodes.N <= Android.OS.Build.VERSION.SdkInt)
             {
                 var htmlString = Html.FromHtml(data.post_content, FromHtmlOptions.ModeLegacy);
                 // The excerpt is cut to the first 60 characters of the rendered text, not of the

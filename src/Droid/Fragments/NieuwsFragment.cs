@@ -76,17 +76,17 @@ namespace PrilaTra.Droid.Fragments
                 {                 
                     newsItems = await APIRepository.Instance.GetPostByCatagorieNews(0);
 
-                    ((Activity)MainActivity.Instance).RunOnUiThread(() =>
+                    MainActivity.Instance.RunOnUiThread(() =>
                     {
                         newsListAdapter = new NewsListAdapter(MainActivity.Instance, newsItems);
-                        lv_news.Adapter = (IListAdapter)newsListAdapter;
+                        lv_news.Adapter = newsListAdapter;
                         MainActivity.Instance.HideProgressDialog();
                     });
                 }
                 catch (Exception exception)
                 {
                     System.Console.WriteLine(exception.Message);
-                    ((Activity)MainActivity.Instance).RunOnUiThread(() => MainActivity.Instance.HideProgressDialog());
+                    MainActivity.Instance.RunOnUiThread(() => MainActivity.Instance.HideProgressDialog());
                 }
 
             });

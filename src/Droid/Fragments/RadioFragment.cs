@@ -87,7 +87,7 @@ namespace PrilaTra.Droid.Fragments
             // The adapter gets the helper's Playlist list itself, so UpdateUI only has to ask it
             // to redraw.
             playlistAdapter = new PlaylistAdapter(MainActivity.Instance, AudioPlayerHelper.Instance.Playlist);
-            listView.Adapter = (IListAdapter)playlistAdapter;
+            listView.Adapter = playlistAdapter;
 
             var sourceButtons = new RadioButton[] {
                            rb_source1,
@@ -184,7 +184,7 @@ namespace PrilaTra.Droid.Fragments
         private void UpdateUI(object sender, SongObject song)
         {
 
-            ((Activity)MainActivity.Instance).RunOnUiThread(() => {
+            MainActivity.Instance.RunOnUiThread(() => {
                 TextView tv_artist = View.FindViewById<TextView>(Resource.Id.tv_artist);
                 TextView tv_song = View.FindViewById<TextView>(Resource.Id.tv_song);
                 tv_artist.Text = song.Artist;

@@ -20,7 +20,7 @@ namespace PrilaTra.Droid.Services
     /// </summary>
     public class NotificationService : INotificationService
     {
-        public static readonly int Indentifier = 666;
+        public static readonly int Identifier = 666;
         public static readonly string ChannelID = "PrilaTra";
         public static readonly string INTENT_BEACON_ID = "intent_beacon_id";
         public static readonly string IntentNotificationID = "id";
@@ -101,7 +101,7 @@ namespace PrilaTra.Droid.Services
             checkInNotificationBuilder.SetDefaults(NotificationCompat.DefaultVibrate);
             checkInNotificationBuilder.SetContentText("Je hebt het plaatje \"" + beacon.NotificationMsg + "\" gevonden!");
 
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 checkInNotificationBuilder.SetVisibility(NotificationCompat.VisibilityPublic);
                 checkInNotificationBuilder.SetColor(AndroidX.Core.Content.ContextCompat.GetColor(context, Resource.Color.colorPrimary));
@@ -144,7 +144,7 @@ namespace PrilaTra.Droid.Services
 
         public void CreateChannel(Context context)
         {
-            if ((int) Build.VERSION.SdkInt < 26)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.O)
             {
                 return;
             }
@@ -219,7 +219,7 @@ namespace PrilaTra.Droid.Services
         public void RemoveAllScheduledJobNotifications(Context context)
         {
             // This is not supported in Android versions before Oreo
-            if ((int)Build.VERSION.SdkInt >= 26)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
                 // This cancels every scheduled job of the app, not only beacon jobs.
                 GetJobScheduler(context).CancelAll();
