@@ -572,7 +572,6 @@ namespace PrilaTra
                 contentToPost.Add(baContent, "file", "file.png");
             }
 
-            var logContent = await contentToPost.ReadAsStringAsync();
             var res = await PostWithAttachment(destination, contentToPost);
       
             Console.WriteLine(res);

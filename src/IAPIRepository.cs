@@ -46,7 +46,7 @@ namespace PrilaTra
 
         Task<JObject> UpdatePassword(string email, string oldPassword, string newPassword);
 
-        Task<List<User>> GetMembersByGroupId(int userId);
+        Task<List<User>> GetMembersByGroupId(int groupId);
 
         Task<List<Group>> GetAllGroups();
 

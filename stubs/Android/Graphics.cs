@@ -151,21 +151,14 @@ namespace Android.Graphics.Drawables
 
 namespace Android.Media
 {
-    public class TimedMetaData : Java.Lang.Object { }
-
     /// <summary>Keeps the player's state; plays no sound.</summary>
     public class MediaPlayer : Java.Lang.Object
     {
-        public class TimedMetaDataAvailableEventArgs : EventArgs
-        {
-            public TimedMetaData Data { get; }
-            public TimedMetaDataAvailableEventArgs(TimedMetaData data) { Data = data; }
-        }
+        public class TimedMetaDataAvailableEventArgs : EventArgs { }
 
         public string DataSource { get; private set; }
         public bool IsPlaying { get; private set; }
         public event EventHandler Prepared;
-        public event EventHandler<TimedMetaDataAvailableEventArgs> TimedMetaDataAvailable;
 
         public void SetDataSource(string path)
         {

@@ -109,7 +109,7 @@ namespace PrilaTra.Tests
 
             var preferences = new PreferenceHelper(activity);
             Assert.True(preferences.getFirstTime());
-            preferences.SetFirstTIme();
+            preferences.SetFirstTime();
             Assert.False(new PreferenceHelper(activity).getFirstTime());
 
             Assert.Equal(32f, AndroidHelper.pxFromDp(activity, 16));

@@ -50,9 +50,9 @@ namespace PrilaTra.Droid.Fragments
         /// </summary>
         public static NieuwsDetailsFragment Create(Post post)
         {
-            var bucket = new NieuwsDetailsFragment();
-            bucket.post = post;
-            return bucket;
+            var fragment = new NieuwsDetailsFragment();
+            fragment.post = post;
+            return fragment;
         }
 
         public override void OnCreate(Bundle savedInstanceState)

@@ -39,7 +39,7 @@ namespace PrilaTra.Droid.Fragments
 
         private EditText emailInputField, tv_firstname, tv_lastname;
         private TextView tv_name;
-        private Button RegisterButton;
+        private Button logoutButton;
         private ImageView iv_camera, iv_pick_image, iv_profileimage;
 
         private Bitmap bitmap;
@@ -67,7 +67,7 @@ namespace PrilaTra.Droid.Fragments
             this.emailInputField = view.FindViewById<EditText>(Resource.Id.et_email);
             this.iv_profileimage = view.FindViewById<ImageView>(Resource.Id.profileImageView);
             this.tv_name = view.FindViewById<TextView>(Resource.Id.name);
-            this.RegisterButton = view.FindViewById<Button>(Resource.Id.logout);
+            this.logoutButton = view.FindViewById<Button>(Resource.Id.logout);
             this.iv_camera = view.FindViewById<ImageView>(Resource.Id.button_camera);
             this.iv_pick_image = view.FindViewById<ImageView>(Resource.Id.button_gallery);
 
@@ -125,12 +125,6 @@ namespace PrilaTra.Droid.Fragments
 
                 try 
                 { 
-                    // This is the same object as the user field, not a copy, so the edits made in
-                    // the save handler are what gets sent.
-                    User newUser = this.user;
-                    User loggedInUser = UserRepository.Instance.getUser();
-     
-                    newUser.Password = this.user.Password;
                     byte[] bitmapData = new byte[0];
                     
                     // Reads the bitmap field, not the parameter; the photo is sent only when one
@@ -145,7 +139,7 @@ namespace PrilaTra.Droid.Fragments
                         
                     }
 
-                    JObject response = await APIRepository.Instance.UpdateProfile( newUser, bitmapData);
+                    JObject response = await APIRepository.Instance.UpdateProfile(this.user, bitmapData);
                     
                     if (response == null || response["ErrorCode"] != null)
                     {
@@ -164,7 +158,7 @@ namespace PrilaTra.Droid.Fragments
                     AlertHelperClass.ShowAlert(Activity, GetString(Resource.String.title_alert_error), GetString(Resource.String.msg_alert_error_default), "Ok");
                 }
 
-                ((Activity)MainActivity.Instance).RunOnUiThread(() => {
+                MainActivity.Instance.RunOnUiThread(() => {
                     MainActivity.Instance.HideProgressDialog();
                 });
             });
@@ -228,7 +222,7 @@ namespace PrilaTra.Droid.Fragments
                     if (response["user"] == null)
                     {
                         AlertHelperClass.ShowAlert(Activity,GetString(Resource.String.title_alert_error),GetString(Resource.String.msg_alert_error_default),"Ok");
-                        ((Activity)MainActivity.Instance).RunOnUiThread(() =>
+                        MainActivity.Instance.RunOnUiThread(() =>
                         {
                             MainActivity.Instance.HideProgressDialog();
                         });
@@ -241,7 +235,7 @@ namespace PrilaTra.Droid.Fragments
                     if (user != null)
                     {
 
-                        ((Activity)MainActivity.Instance).RunOnUiThread(() =>
+                        MainActivity.Instance.RunOnUiThread(() =>
                         {
                             // Shows the full name when a first name exists, otherwise falls back
                             // to the display name.
@@ -261,7 +255,7 @@ namespace PrilaTra.Droid.Fragments
                         });
 
 
-                        ((Activity)MainActivity.Instance).RunOnUiThread(() =>
+                        MainActivity.Instance.RunOnUiThread(() =>
                         {
                             ImageService.Instance.LoadUrl(user.profile_picture)
                             .WithCache(FFImageLoading.Cache.CacheType.Memory)
@@ -277,7 +271,7 @@ namespace PrilaTra.Droid.Fragments
                 }
 
 
-                ((Activity)MainActivity.Instance).RunOnUiThread(() =>
+                MainActivity.Instance.RunOnUiThread(() =>
                 {
                     MainActivity.Instance.HideProgressDialog();
                 });
@@ -325,7 +319,7 @@ namespace PrilaTra.Droid.Fragments
                         // preview loads from the file path separately through Glide.
                         this.bitmap = BitmapHelpers.rotateImageIfRequired(this.Activity, this.bitmap, path, selectedImagePath);
 
-                        ((Activity)this.Activity).RunOnUiThread(() => {
+                        this.Activity.RunOnUiThread(() => {
                                 this.iv_profileimage.Visibility = ViewStates.Visible;
                                 Glide.With(this)
                                 .Load(selectedImagePath)
@@ -357,7 +351,7 @@ namespace PrilaTra.Droid.Fragments
 
                     this.bitmap = BitmapHelpers.rotateImageIfRequired(this.Activity, this.bitmap, cameraHelper.GetUri(), selectedImagePath);
 
-                    ((Activity)this.Activity).RunOnUiThread(() =>
+                    this.Activity.RunOnUiThread(() =>
                     {
                         this.iv_profileimage.Visibility = ViewStates.Visible;
                         Glide.With(this)

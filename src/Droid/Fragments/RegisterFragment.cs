@@ -90,7 +90,7 @@ namespace PrilaTra.Droid.Fragments
 
             iv_camera.Click += (s, e) =>
             {
-                var cameraIntent = cameraHelper.ShowCameraIntent(231);
+                var cameraIntent = cameraHelper.ShowCameraIntent(CameraHelper.REQUEST_CAMERA_IMAGE);
 
                 if (cameraIntent != null)
                 {
@@ -160,19 +160,17 @@ namespace PrilaTra.Droid.Fragments
                 {
                     JObject registerResponse = await APIRepository.Instance.Register(password, email, firstname, lastname);
 
-                    var res = registerResponse;
-
-                    if (res != null)
+                    if (registerResponse != null)
                     {
 
                         // The server reports failure in a "code" field rather than via HTTP
                         // status; only "200" continues to login, and "406" gets the
                         // e-mail-already-used message.
-                        if (res["code"].ToString() != "200")
+                        if (registerResponse["code"].ToString() != "200")
                         {
                             MainActivity.Instance.RunOnUiThread(() =>
                             {
-                                if (res["code"].ToString() == "406")
+                                if (registerResponse["code"].ToString() == "406")
                                 {
                                     Helpers.AlertHelperClass.ShowAlert(base.Activity, base.GetString(Resource.String.alert_error_title), base.GetString(Resource.String.alert_error_email_already_used), "Ok", null, null, null);
                                     MainActivity.Instance.HideProgressDialog();
@@ -194,25 +192,21 @@ namespace PrilaTra.Droid.Fragments
                             // object needed for the profile upload.
                             JObject loginResponse = await APIRepository.Instance.Login(email, password);
 
-                            var retVal = loginResponse;
-
                             // A "message" key in the login response is treated as a failure even
                             // if a token is present.
-                            if (retVal == null || retVal["message"] != null)
+                            if (loginResponse == null || loginResponse["message"] != null)
                             {
                                 MainActivity.Instance.RunOnUiThread(() =>
                                 {
                                     RegisterButton.Enabled = true;
-                                    RegisterButton.Enabled = true;
                                     MainActivity.Instance.HideProgressDialog();
-                                    RegisterButton.Enabled = true;
                                     Helpers.AlertHelperClass.ShowAlert(base.Activity, base.GetString(Resource.String.alert_error_title), base.GetString(Resource.String.alert_error_generic_message), "Ok", null, null, null);
                                 });
                                 return;
                             }
                             else
                             {
-                                APIRepository.Instance.Token = (string)retVal["token"];
+                                APIRepository.Instance.Token = (string)loginResponse["token"];
 
                                 // DateFormatString uses day before month ("yyyy-dd-MM"), so dates
                                 // in the user JSON are read in that order, e.g. "2021-05-03" means
@@ -225,7 +219,7 @@ namespace PrilaTra.Droid.Fragments
                                     DateFormatString = "yyyy-dd-MM HH:mm:ss"
                                 };
 
-                                APIRepository.Instance.UserObject = JsonConvert.DeserializeObject<Models.User>(retVal["user"].ToString(), jsonSettings);
+                                APIRepository.Instance.UserObject = JsonConvert.DeserializeObject<Models.User>(loginResponse["user"].ToString(), jsonSettings);
                                 APIRepository.Instance.UserObject.token = APIRepository.Instance.Token;
                                 // The password is kept on the user object so SaveSecureUser stores
                                 // it alongside the token.
@@ -234,7 +228,6 @@ namespace PrilaTra.Droid.Fragments
                                 UserRepository.Instance.SaveSecureUser(APIRepository.Instance.UserObject);
 
                                 User user = APIRepository.Instance.UserObject;
-                                user.Password = password;
 
                                 // With no photo chosen an empty array is sent, so UpdateProfile
                                 // always runs once login succeeds.
@@ -251,11 +244,10 @@ namespace PrilaTra.Droid.Fragments
                                 }
 
                                 JObject responseUpdateProfile = await APIRepository.Instance.UpdateProfile(user, imageBytesArray);
-                                var updateStatus = responseUpdateProfile;
 
                                 // A null update response leaves the user on this screen, although
                                 // token and user are already saved.
-                                if (updateStatus != null)
+                                if (responseUpdateProfile != null)
                                 {
                                     MainActivity.Instance.RunOnUiThread(() =>
                                     {

@@ -68,7 +68,6 @@ namespace PrilaTra.Droid.Helpers
 
         void MediaPlayer_TimedMetaDataAvailable(object sender, MediaPlayer.TimedMetaDataAvailableEventArgs e)
         {
-            TimedMetaData timedMetaData = e.Data;
         }
 
         public void Stop(Context context)

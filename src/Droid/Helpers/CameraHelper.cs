@@ -141,15 +141,12 @@ namespace PrilaTra.Droid.Helpers
 
         public Java.IO.File CreateImageFile()
         {
-            string mCurrentPhotoPath;
             string timeStamp = new SimpleDateFormat("yyyyMMdd_HHmmss", Locale.Default).Format(new Date());
             string imageFileName = "IMG_" + timeStamp + "_";
 
             // CreateTempFile appends a unique number to the prefix, giving
             // IMG_<timestamp>_<number>.jpg, so shots taken in the same second don't collide.
             Java.IO.File imageFile = Java.IO.File.CreateTempFile(imageFileName, ".jpg", _dir);
-            mCurrentPhotoPath = imageFile.AbsolutePath;
-
             return imageFile;
         }
     }

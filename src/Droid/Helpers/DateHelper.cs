@@ -31,8 +31,8 @@ namespace PrilaTra.Droid.Helpers
 
         public static long DateTimeToMiliSeconds(DateTime dateTime)
         {
-            DateTime localDateTime = dateTime.ToUniversalTime();
-            int unixTimestamp = (int)(localDateTime.Subtract(new DateTime(1970, 1, 1))).TotalSeconds;
+            DateTime universalDateTime = dateTime.ToUniversalTime();
+            int unixTimestamp = (int)(universalDateTime.Subtract(new DateTime(1970, 1, 1))).TotalSeconds;
             // Whole seconds only; milliseconds are always 000, e.g. 1.5 s gives 1000.
             return unixTimestamp * 1000L;
         }

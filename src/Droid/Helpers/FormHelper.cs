@@ -36,11 +36,11 @@ namespace PrilaTra.Droid.Helpers
             this.FieldType = type;
         }
 
-        public FormField(string fieldName, EditText _object, bool required, FormFieldType type = FormFieldType.none)
+        public FormField(string fieldName, EditText editText, bool required, FormFieldType type = FormFieldType.none)
         {
             this.FieldName = fieldName;
-            this.editText = _object;
-            this.value = _object.Text;
+            this.editText = editText;
+            this.value = editText.Text;
             this.Required = required;
             this.FieldType = type;
         }

@@ -63,11 +63,11 @@ namespace PrilaTra.Droid.Helpers
         public void refreshMeta()
         {
 
-            retreiveMetadata();
+            retrieveMetadata();
 
         }
 
-        private void retreiveMetadata()
+        private void retrieveMetadata()
         {
             URLConnection con = streamUrl.OpenConnection();
             // Asks the server to interleave metadata. Without this header, icy-metaint is not

@@ -22,7 +22,7 @@ namespace PrilaTra.Droid.Helpers
         }
 
 
-        public void SetFirstTIme()
+        public void SetFirstTime()
         {
             mPrefsEditor.PutBoolean(IS_FIRST_TIME_LAUNCHING_APP, false);
             // Commit writes synchronously, so the flag is stored before this returns.
