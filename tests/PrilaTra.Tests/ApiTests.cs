@@ -13,7 +13,7 @@ namespace PrilaTra.Tests
         static APIRepository Api => APIRepository.Instance;
 
         [Fact]
-        public async Task J13_CallsWithoutAScreenWorkOnTheServersData()
+        public async Task CallsWithoutAScreenWorkOnTheServersData()
         {
             using var h = new Harness();
             h.SignIn();

@@ -15,7 +15,7 @@ namespace PrilaTra.Tests
         static string Alert(string resource) => "[dialog] " + Harness.Text("str_alert_title_general") + ": " + Harness.Text(resource);
 
         [Fact]
-        public void J1_StartShowsLoginThenRadioForAStoredUser()
+        public void StartShowsLoginThenRadioForAStoredUser()
         {
             using var h = new Harness();
             var screen = h.Start();
@@ -30,7 +30,7 @@ namespace PrilaTra.Tests
         }
 
         [Fact]
-        public void J2_SignInChecksEmailThenPasswordThenTheServer()
+        public void SignInChecksEmailThenPasswordThenTheServer()
         {
             using var h = new Harness();
             h.Start();
@@ -48,7 +48,7 @@ namespace PrilaTra.Tests
         }
 
         [Fact]
-        public void J3_RegisterChecksTheFormThenSignsInWithThePhoto()
+        public void RegisterChecksTheFormThenSignsInWithThePhoto()
         {
             using var h = new Harness();
             h.Start();
@@ -83,7 +83,7 @@ namespace PrilaTra.Tests
         }
 
         [Fact]
-        public void J4_PasswordResetAnswersUnknownAndKnownAddresses()
+        public void PasswordResetAnswersUnknownAndKnownAddresses()
         {
             using var h = new Harness();
             h.Start();
@@ -98,7 +98,7 @@ namespace PrilaTra.Tests
         }
 
         [Fact]
-        public void J5_GuestSkipsToTheRadio()
+        public void GuestSkipsToTheRadio()
         {
             using var h = new Harness();
             h.Start();
@@ -108,7 +108,7 @@ namespace PrilaTra.Tests
         }
 
         [Fact]
-        public void J6_RadioPlaysSwitchesStreamsAndListsTheSongs()
+        public void RadioPlaysSwitchesStreamsAndListsTheSongs()
         {
             using var h = new Harness();
             h.Start();
@@ -129,7 +129,7 @@ namespace PrilaTra.Tests
         }
 
         [Fact]
-        public void J7_NewsListsOpensAndSharesAPost()
+        public void NewsListsOpensAndSharesAPost()
         {
             using var h = new Harness();
             h.Start();
@@ -144,7 +144,7 @@ namespace PrilaTra.Tests
         }
 
         [Fact]
-        public void J8_TopAndTipPagesShowInTheWebView()
+        public void TopAndTipPagesShowInTheWebView()
         {
             using var h = new Harness();
             h.Start();
@@ -159,7 +159,7 @@ namespace PrilaTra.Tests
         }
 
         [Fact]
-        public void J9_MessagesRefreshAndSendOnlyWhenSignedIn()
+        public void MessagesRefreshAndSendOnlyWhenSignedIn()
         {
             using var h = new Harness();
             h.Start();
@@ -182,7 +182,7 @@ namespace PrilaTra.Tests
         }
 
         [Fact]
-        public void J10_ProfileShowsSavesAndUploadsAPhoto()
+        public void ProfileShowsSavesAndUploadsAPhoto()
         {
             using var h = new Harness();
             h.Start();
@@ -209,7 +209,7 @@ namespace PrilaTra.Tests
         }
 
         [Fact]
-        public void J11_DrawerBackAndLogOut()
+        public void DrawerBackAndLogOut()
         {
             using var h = new Harness();
             h.SignIn();
@@ -231,7 +231,7 @@ namespace PrilaTra.Tests
         }
 
         [Fact]
-        public void J12_BeaconInRangeNotifiesAndFillsItsSlot()
+        public void BeaconInRangeNotifiesAndFillsItsSlot()
         {
             using var h = new Harness();
             h.SignIn();

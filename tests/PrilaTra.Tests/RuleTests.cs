@@ -85,7 +85,7 @@ namespace PrilaTra.Tests
         }
 
         [Fact]
-        public void J14_HelpersWithoutACaller()
+        public void HelpersWithoutACaller()
         {
             using var h = new Harness();
             h.Start();
